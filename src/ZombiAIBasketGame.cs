@@ -34,7 +34,7 @@ public class ZombiAIBasketGame : MonoBehaviour {
 	enemySpawner = GameObject.FindWithTag ("EnemySpawner");
 	
 	// The chosen index is kept so Replace can give the dead body the same material.
-	material = Random.Range(0, materials.Length-1);
+	material = Random.Range(0, materials.Length);
 	rendererObject.renderer.material = materials[material];
 	
 	HP = maximumHP;
