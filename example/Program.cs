@@ -84,7 +84,7 @@ static void Show () {
 			parts.Add("clip " + anim.playing);
 		}
 		if (audio && audio.plays > 0) {
-			parts.Add("sound " + audio.played + " x" + audio.plays);
+			parts.Add("sound x" + audio.plays + (audio.played != null ? " " + audio.played : ""));
 		}
 		parts.Add("at " + go.transform.position);
 		Console.WriteLine("  " + string.Join(", ", parts));

@@ -31,7 +31,7 @@ namespace UnityEngine {
 
 		public void PlayOneShot (AudioClip clip, float volumeScale = 1f) {
 			plays++;
-			played = clip ? clip.name : "sound";
+			played = clip ? clip.name : null;
 		}
 	}
 
