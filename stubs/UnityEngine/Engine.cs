@@ -37,7 +37,7 @@ namespace UnityEngine {
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.t += Time.deltaTime;
 			StartNew();
-			var scripts = Objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> scripts = Scripts();
 			foreach (MonoBehaviour b in scripts.Where(b => b.started && b.enabled && b)) {
 				Send(b, "Update");
 			}
@@ -56,7 +56,7 @@ namespace UnityEngine {
 
 		// New scripts get Awake, then Start before their first Update.
 		static void StartNew () {
-			var scripts = Objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> scripts = Scripts();
 			foreach (MonoBehaviour b in scripts.Where(b => !b.awoken)) {
 				b.awoken = true;
 				Send(b, "Awake");
@@ -67,8 +67,12 @@ namespace UnityEngine {
 			}
 		}
 
+		static List<MonoBehaviour> Scripts () {
+			return Objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+		}
+
 		public static void Run (float seconds) {
-			for (int i = 0; i < Math.Round(seconds / FrameTime); i++) {
+			for (int i = 0, frames = (int)Math.Round(seconds / FrameTime); i < frames; i++) {
 				Frame();
 			}
 		}
