@@ -201,16 +201,18 @@ namespace UnityEngine {
 			}
 		}
 
-		// The engine's own calls: Awake, Start, Update, OnGUI, OnMouseDown. An error is logged and
-		// the other scripts go on, as in Unity.
-		static void Send (MonoBehaviour b, string name) {
-			var m = Method(b.GetType(), name);
-			if (m != null) {
-				object result = Call(b, m, null, true);
-				if (result is IEnumerator routine) {
-					b.StartCoroutine(routine);
-				}
+		// Calls the method of that name, if the script has one; a returned IEnumerator starts as a
+		// coroutine. For the engine's own calls (Awake, Start, Update, OnGUI, OnMouseDown) an error
+		// is logged and the other scripts go on, as in Unity.
+		internal static bool Send (MonoBehaviour b, string name, object value = null, bool logErrors = true) {
+			var m = Method(b.GetType(), name, value);
+			if (m == null) {
+				return false;
 			}
+			if (Call(b, m, value, logErrors) is IEnumerator routine) {
+				b.StartCoroutine(routine);
+			}
+			return true;
 		}
 
 		internal static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {

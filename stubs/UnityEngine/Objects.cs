@@ -96,34 +96,23 @@ namespace UnityEngine {
 		// Calls the method of that name on every script of the object; a method that returns an
 		// IEnumerator starts as a coroutine. With no receiver, an error is logged as Unity does.
 		public void SendMessage (string methodName, object value = null) {
-			if (!Deliver(methodName, value)) {
-				Debug.LogError("SendMessage " + methodName + " has no receiver! (object " + name + ", value " + (value ?? "none") + ")");
-			}
+			Message("SendMessage", new[] { transform }, methodName, value);
 		}
 
 		public void BroadcastMessage (string methodName, object value = null) {
-			bool received = false;
-			foreach (Transform t in transform.SelfAndChildren().ToList()) {
-				received |= t.gameObject.Deliver(methodName, value);
-			}
-			if (!received) {
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver! (object " + name + ", value " + (value ?? "none") + ")");
-			}
+			Message("BroadcastMessage", transform.SelfAndChildren().ToList(), methodName, value);
 		}
 
-		bool Deliver (string methodName, object value) {
+		void Message (string kind, IEnumerable<Transform> targets, string methodName, object value) {
 			bool received = false;
-			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) {
-				var m = Engine.Method(b.GetType(), methodName, value);
-				if (m != null) {
-					received = true;
-					object result = Engine.Call(b, m, value, false);
-					if (result is IEnumerator routine) {
-						b.StartCoroutine(routine);
-					}
+			foreach (Transform t in targets) {
+				foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToList()) {
+					received |= Engine.Send(b, methodName, value, false);
 				}
 			}
-			return received;
+			if (!received) {
+				Debug.LogError(kind + " " + methodName + " has no receiver! (object " + name + ", value " + (value ?? "none") + ")");
+			}
 		}
 	}
 
