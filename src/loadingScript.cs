@@ -124,7 +124,8 @@ public class loadingScript : MonoBehaviour {
 	void Update () {
 		if (async != null) {
 			Debug.Log ("Async not null");
-				progress = async.progress;
+				// Kept as a percentage, as the bar and its label read it.
+				progress = async.progress * 100;
 				}
 		// The font scales with screen width: 22 at 800 pixels wide, and 44 at 1600.
 		guiText.fontSize = 22*Screen.width/800;

@@ -57,6 +57,7 @@ public class JobTests : GameTest {
 		Engine.Run(0.1f);
 		Assert.Equal("Level5", Application.loadedLevelName);
 		Assert.True(Loader.async.isDone);
+		Assert.Equal("100%", GUI.lastBox);
 	}
 
 	[Fact]
