@@ -154,7 +154,7 @@ public class SummaryMasterController : MonoBehaviour {
 		// Needs an object named LoadingObject with a loadingScript; its LevelName picks the
 		// per-map best level to show.
 		GameObject loadObj= GameObject.Find ("LoadingObject");
-		loadingScript load = loadObj.GetComponent<loadingScript>() as loadingScript;
+		loadingScript load = loadObj.GetComponent<loadingScript>();
 
 		string levelNameString = load.LevelName;
 		if (levelNameString != null) {

@@ -15,7 +15,7 @@ public string upgradeType;
 /// </summary>
 void OnMouseDown() {
 	GameObject gameManager = GameObject.Find ("MasterController");
-	upgradesMasterController masterController = gameManager.GetComponent<upgradesMasterController>() as upgradesMasterController;
+	upgradesMasterController masterController = gameManager.GetComponent<upgradesMasterController>();
 	
 	if (masterController.expAmmount >= masterController.getUpgradeCost (upgradeType)){
 		masterController.upgrade (upgradeType);
