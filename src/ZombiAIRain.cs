@@ -220,8 +220,6 @@ public class ZombiAIRain : MonoBehaviour {
         // Improve performance
         collider.enabled = false;
 
-        CharacterController cc = GetComponent(typeof(CharacterController)) as CharacterController;
-        
         canMove = false;
         canSearch = false;
 

@@ -41,12 +41,9 @@ public GameObject[] spawnersAll;
 		{
 		level = 0;
 		}
-	GameObject trooper = enemyPrefab;
-	
 	GameObject spawner = spawnersAll[level];
 	Transform spawnerPos = spawner.transform;	
-	GameObject clone;
-	clone = Instantiate(trooper, spawnerPos.position, spawnerPos.rotation) as GameObject;
+	Instantiate(enemyPrefab, spawnerPos.position, spawnerPos.rotation);
 	
 	
 	level++;
