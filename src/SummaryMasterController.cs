@@ -80,8 +80,8 @@ public class SummaryMasterController : MonoBehaviour {
 		GlobalKillsTitleMesh.text = language.getString ("KillsTitle");
 
 		GameObject GlobalHeadShotsTitle = GameObject.Find ("GlobalHeadShotsTitle");
-		TextMesh GlobalHeadShotstMesh = GlobalHeadShotsTitle.GetComponent<TextMesh> ();
-		GlobalHeadShotstMesh.text = language.getString ("HeadShotsTitle");
+		TextMesh GlobalHeadShotsTitleMesh = GlobalHeadShotsTitle.GetComponent<TextMesh> ();
+		GlobalHeadShotsTitleMesh.text = language.getString ("HeadShotsTitle");
 
 		GameObject GlobalLevelTitle = GameObject.Find ("GlobalLevelTitle");
 		TextMesh GlobalLevelTitleMesh = GlobalLevelTitle.GetComponent<TextMesh> ();

@@ -81,7 +81,7 @@ public class ZombiAI : AIPath {
     private Transform mainCamera;
     private GameObject enemySpawner;
     private int material;
-    private float chanceToRun = 1f;
+    private float timeToRun = 1f;
     private float destroyBodyTimer = 30f;
     private float maxCloseDistDestroy = 15f;
     private bool attacking = false;
@@ -181,10 +181,10 @@ public class ZombiAI : AIPath {
 
         // Faster when he's running
         if(!changedToRun && canRun) {
-            // chanceToRun counts down in seconds. It is 1 by default, and setLevel sets it per
+            // timeToRun counts down in seconds. It is 1 by default, and setLevel sets it per
             // level.
-            chanceToRun -= Time.deltaTime;
-            if(chanceToRun <= 0f){
+            timeToRun -= Time.deltaTime;
+            if(timeToRun <= 0f){
                 // The boost happens once and stays within maxSpeed. For example, 4 + 3 = 7 is
                 // capped to 6.
                 speed += 3f;
@@ -334,10 +334,10 @@ public class ZombiAI : AIPath {
     public void setLevel(int level){
         // For example, level 5 gives 45 - 10 = 35 seconds. From level 18 on, the value falls below
         // 10 and is held at 10.
-        chanceToRun = 45 - (level * 2);
+        timeToRun = 45 - (level * 2);
 
-        if(chanceToRun < 10f){
-            chanceToRun = 10f;
+        if(timeToRun < 10f){
+            timeToRun = 10f;
         }
 
         float damageBuff = Random.Range(-5f,5f);

@@ -62,8 +62,8 @@ public class loadingScript : MonoBehaviour {
 
 	public void LoadEnded () {
 		guiText.text = string.Empty;								
-		GameObject gameManager = GameObject.Find ("MusicControl");
-		gameManager.SendMessage ("StopMusic");
+		GameObject musicControl = GameObject.Find ("MusicControl");
+		musicControl.SendMessage ("StopMusic");
 		hide ();
 		}
 
