@@ -124,8 +124,8 @@ public class loadingScript : MonoBehaviour {
 	void Update () {
 		if (async != null) {
 			Debug.Log ("Async not null");
-				// Kept as a percentage, as the bar and its label read it.
-				progress = async.progress * 100;
+				// Counts up to LoadingComplete, a percentage, as the bar and its label read it.
+				progress = async.progress * LoadingComplete;
 				}
 		// The font scales with screen width: 22 at 800 pixels wide, and 44 at 1600.
 		guiText.fontSize = 22*Screen.width/800;
